@@ -76,9 +76,9 @@ public class TController : MonoBehaviour {
 		float maxD = -1f;
 		
 		for(int i = 0 ,j = tBases.Count ; i < j ; ++ i) {
-			// Compares Length but stores duration, so the chosen tween is not always the longest.
+			// The tween that ends last, delay included, is the one whose finish counts.
 			if(tBases[i].Length > maxD) {
-				maxD = tBases[i].duration;
+				maxD = tBases[i].Length;
 				last = i;
 			}
 		}
