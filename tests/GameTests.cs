@@ -95,6 +95,7 @@ public class GameTests {
 	[Fact]
 	public void SpawnerDropsItemsBesideItsGap() {
 		Vector3 spawner = Play.Find("Spawner").transform.position;
+		Get<StuffsSpawner>("Spawner").centerWidth = 2.8f;
 		Func<GameObject[]> items = () => Host.scene.Where(g => g.name == "Stuff(Clone)" || g.name == "Pot(Clone)").ToArray();
 		Func<int, float> until = count => {
 			float seconds = 0;
@@ -105,7 +106,7 @@ public class GameTests {
 		};
 		Assert.InRange(until(1), 0.5f, 1.54f);
 		Vector3 position = items()[0].transform.position;
-		Assert.InRange(Math.Abs(position.x - spawner.x), 0.5f, 1.5f);
+		Assert.InRange(Math.Abs(position.x - spawner.x), 1.4f, 1.5f);
 		Assert.Equal(spawner.y, position.y);
 		Assert.InRange(until(2), 2f, 4.04f);
 	}
@@ -126,6 +127,7 @@ public class GameTests {
 		Host.Contact(other, left.gameObject);
 		Assert.Same(item.GetComponent<BaseStuff>(), left.stuff);
 		Frame(KeyCode.S);
+		Assert.Null(left.stuff);
 		Wait(0.6f);
 		Host.Contact(item, right.gameObject);
 		Assert.Null(right.stuff);
