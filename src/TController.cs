@@ -41,6 +41,7 @@ public class TController : MonoBehaviour {
 	}
 
 	public void PlayPause() {
+		Init();
 		foreach(TBase tb in tBases) {
 			tb.Pause();
 		}
@@ -82,8 +83,10 @@ public class TController : MonoBehaviour {
 				last = i;
 			}
 		}
-		// Only this one tween's finish triggers OnTweenFinished; an empty group fails here.
-		tBases[last].onTweenFinished  += OnTweenFinished;
+		// Only this one tween's finish triggers OnTweenFinished; an empty group has none.
+		if(tBases.Count > 0) {
+			tBases[last].onTweenFinished  += OnTweenFinished;
+		}
 	}
 
 	protected virtual void OnTweenFinished(bool forward) {
