@@ -17,13 +17,13 @@ public class FixCameraRatio : MonoBehaviour {
 		float height = Screen.height;
 		float aspectRatio = width / height;
 		if (aspectRatio <= (16.0f / 9.0f)) {
-			float finalWidth = (width / 16.0f) * 9.0f;
-			float fixedHeight = finalWidth / height;
+			float finalHeight = (width / 16.0f) * 9.0f;
+			float fixedHeight = finalHeight / height;
 			camra.rect = new Rect(0f, (1.0f-fixedHeight)/2.0f, 1.0f, fixedHeight);
 		}else {
-			float fixedWidth = (height / 9.0f) * 16.0f;
-			float finalHeight = fixedWidth / width;
-			camra.rect = new Rect((1.0f-finalHeight)/2.0f, 0f, finalHeight, 1.0f);
+			float finalWidth = (height / 9.0f) * 16.0f;
+			float fixedWidth = finalWidth / width;
+			camra.rect = new Rect((1.0f-fixedWidth)/2.0f, 0f, fixedWidth, 1.0f);
 		}
 	}
 	/// <summary>
