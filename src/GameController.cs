@@ -34,9 +34,9 @@ public class GameController : MonoBehaviour {
 	/// </summary>
 	public void ShowVictory(PlayerFlag flag) {
 		if(flag == PlayerFlag.Left) {
-			leftPlayer.SetVecotry();
+			leftPlayer.SetVictory();
 		}else {
-			rightPlayer.SetVecotry();
+			rightPlayer.SetVictory();
 		}
 		GetComponent<AudioSource>().Play();
 		returnText.SetActive(true);

@@ -62,7 +62,7 @@ public class Head : MonoBehaviour {
 		victoryFacesAnimation.StartAnimation();
 	}
 
-	public void ShowCachedFires() {
+	public void ShowCatchedFires() {
 		foreach(GameObject go in this.catchedFires) {
 			go.SetActive(true);
 		}

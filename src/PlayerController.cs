@@ -57,12 +57,12 @@ public class PlayerController : MonoBehaviour {
 		}
 	}
 
-	public void SetVecotry() {
+	public void SetVictory() {
 		this.head.ShowVictoryFaces();
 	}
 
 	public void OnCatchFireAndDead() {
-		this.head.ShowCachedFires();
+		this.head.ShowCatchedFires();
 		print("Dead");
 	}
 

@@ -25,12 +25,12 @@ public class TAlpha : TBase {
 	{
 		// Graphics are collected lazily on first use.
 		if(graphics == null) {
-			GetNewGraphysics();
+			GetNewGraphics();
 		}
 		foreach(var graphic in graphics) {
 			Color rColor = graphic.color;
 			// Reading graphicsAlphas requires the graphic to have been collected by
-			// GetNewGraphysics.
+			// GetNewGraphics.
 			rColor.a = Mathf.Lerp(from ,   !dontUseTargetAlpha ? graphicsAlphas[graphic] : to , animationCurve.Evaluate(percent));
 			graphic.color = rColor;
 		}
@@ -40,12 +40,12 @@ public class TAlpha : TBase {
 	{
 		// Re-collects only when playing backward.
 		if(!forward && getNewGraphicsEveryTime) {
-			GetNewGraphysics();
+			GetNewGraphics();
 		}
 		base.Play (forward);
 	}
 
-	void GetNewGraphysics () {
+	void GetNewGraphics () {
 		if(!includeChildren) {
 			graphics = new List<MaskableGraphic>(GetComponents<MaskableGraphic>());
 		}else{
